@@ -1,0 +1,7 @@
+[System.Serializable]
+public enum itemsGrade {
+    Map,
+    Low,
+    Normal,
+    Rare
+}
