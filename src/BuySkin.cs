@@ -40,9 +40,9 @@ public bool sold;
 			PlayerPrefs.SetInt(category + ident,1);
 		}
 		if(sold){
-			int currentskin = PlayerPrefs.GetInt("current_" + category,0);
-			// The shop entry for the current skin is found by a sibling named with its ident. If
-			// no sibling has that name, current is null.
+			// Until one is chosen, the current skin is the shop's first entry, named by its ident.
+			int currentskin = PlayerPrefs.GetInt("current_" + category,int.Parse(this.transform.parent.GetChild(0).name));
+			// The shop entry for the current skin is found by a sibling named with its ident.
 			Transform current = this.transform.parent.FindChild(currentskin.ToString());
 			current.gameObject.GetComponent<BuySkin>().background.color = Color.white;
 			mesh.material = mat;

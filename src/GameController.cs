@@ -177,10 +177,10 @@ public class GameController : MonoBehaviour {
 
     public void StartBuilding()
     {
-        // Only the Worker form has its camera and body turned off for building; any other form
+        // Only the Human form has its camera and body turned off for building; any other form
         // keeps its own camera active next to the build camera.
         var fromForm = forms[(int)balanceBar.currentType];
-        if (balanceBar.currentType == PolymorphType.Worker)
+        if (balanceBar.currentType == PolymorphType.Human)
         {
             fromForm.camera.GetComponent<Camera>().enabled = false;
             fromForm.camera.tag = "Untagged";
@@ -194,7 +194,7 @@ public class GameController : MonoBehaviour {
     public void EndBuilding()
     {
         var fromForm = forms[(int)balanceBar.currentType];
-        if (balanceBar.currentType == PolymorphType.Worker)
+        if (balanceBar.currentType == PolymorphType.Human)
         {
             fromForm.camera.GetComponent<Camera>().enabled = true;
             fromForm.camera.tag = "MainCamera";
@@ -791,14 +791,14 @@ public class GameController : MonoBehaviour {
     /// 
     IEnumerator LootTimer(){
         yield return new WaitForSeconds(0.5f);
-        if (balanceBar.currentType == PolymorphType.Worker) {
+        if (balanceBar.currentType == PolymorphType.Human) {
             forms[(int)balanceBar.currentType].anim.SetTrigger("WorkDone");
         }
     }
     public void LootTheItem() {
         bool anim = true;
         if (lootsInRange.Count > 0) {
-            if (balanceBar.currentType == PolymorphType.Worker)
+            if (balanceBar.currentType == PolymorphType.Human)
             {
                 forms[(int)balanceBar.currentType].anim.SetTrigger("Work");
                 StartCoroutine(LootTimer());
@@ -833,13 +833,13 @@ public class GameController : MonoBehaviour {
                             {
                                 // j walks the remaining entries, which shrink when one is looted,
                                 // while j2 tracks the original index into startCount and P. The
-                                // two go out of step once any entry is skipped for a full
-                                // inventory.
+                                // two go out of step once any entry is looted, so both counts are
+                                // read at j2.
                                 var j = 0;
                                 var j2 = 0;
                                 while (j < loot.whatToLoot.Count)
                                 {
-                                    var summ = loot.startCount[j];
+                                    var summ = loot.startCount[j2];
                                     // With no free slot, only types already held can be looted;
                                     // anything else stays on the object and marks the loot as not
                                     // fully taken.
@@ -1157,7 +1157,8 @@ public class GameController : MonoBehaviour {
         }
     }
     public void SwitchIntro(bool on) {
-        SetPause(!on);
+        // The game stays paused while the intro is shown.
+        SetPause(on);
         ScreenGameGUI.SetActive(!on);
         intro.SetActive(on);
         var c = Color.white;

@@ -147,7 +147,7 @@ public class PlayerControl : MonoBehaviour {
 		needjump = true;
 	}
 	/// <summary>
-	/// Water triggers replace the starting speed of 2: 0.3 inside, 1 after leaving.
+	/// Water triggers replace the starting speed of 2: 0.3 inside, 2 again after leaving.
 	/// </summary>
 	private void OnTriggerEnter (Collider col) {
 		if (col.gameObject.tag == "Water") {
@@ -157,7 +157,7 @@ public class PlayerControl : MonoBehaviour {
 	
 	private void OnTriggerExit (Collider col) {
 		if (col.gameObject.tag == "Water") {
-				speed = 1f;
+				speed = 2f;
 		}
 	}
 }

@@ -257,6 +257,14 @@ public class WeaponController : MonoBehaviour
 		{
 			gameController.ProcessTravel(other, true);
 		}
+		else if(other.tag=="Campfire")
+		{
+			gameController.CookButton.SetActive(gameController.canCook = true);
+		}
+		else if(other.tag=="Radiation")
+		{
+			gameController.ProcessRadiation(other, true);
+		}
 
 		if(other.tag=="Tree")
 		{
@@ -279,6 +287,14 @@ public class WeaponController : MonoBehaviour
 		else if(other.tag=="TravelRope")
 		{
 			gameController.ProcessTravel(other, false);
+		}
+		else if(other.tag=="Campfire")
+		{
+			gameController.CookButton.SetActive(gameController.canCook = false);
+		}
+		else if(other.tag=="Radiation")
+		{
+			gameController.ProcessRadiation(other, false);
 		}
 	}
 

@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ArmoryItemSprite : MonoBehaviour {
+	public Image SlotImage;
+	public ItemType Type;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SwimmingController : MonoBehaviour {
+	public bool inWater;
+	public bool inTaigaWater;
+}
