@@ -44,7 +44,8 @@ public static class GameScene
 			else if (t == typeof(RectTransform)) v = new GameObject(f.Name, typeof(RectTransform)).transform;
 			else if (t == typeof(Sprite) || t == typeof(AudioClip)) v = Resources.Load(f.Name, t);
 			else if (t == typeof(Button)) { var b = UI<Button>(f.Name); b.gameObject.AddComponent<Image>(); v = b; }
-			else if (t == typeof(AudioSource) || t == typeof(Image) || t == typeof(Text) || t == typeof(Camera)) v = Obj(f.Name, ui).AddComponent(t);
+			else if (t == typeof(AudioSource)) { var a = Obj(f.Name, ui).AddComponent<AudioSource>(); a.clip = (AudioClip)Resources.Load("Sounds/" + f.Name, typeof(AudioClip)); v = a; }
+			else if (t == typeof(Image) || t == typeof(Text) || t == typeof(Camera)) v = Obj(f.Name, ui).AddComponent(t);
 			if (v != null) f.SetValue(c, v);
 		}
 	}
