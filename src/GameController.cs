@@ -1260,7 +1260,7 @@ public class GameController : MonoBehaviour {
             PlayerPrefs.DeleteKey(key.ToString());
         }
         PlayerPrefs.SetString("tutor", "true");
-        PlayerPrefs.SetInt("t", 1);
+        PlayerPrefs.SetInt("tutor_", 1);
         // The scene reload is deferred by about 0.7 s of unscaled time in Update, so it still
         // works while the game is paused.
         cccrtb = true;
