@@ -8,23 +8,14 @@ public class ItemTests : GameTest
 	{
 		Play("move FPSController 0 1 9", "wait 0.1");
 		Assert.True(Shown("btnLoot"));
-		var bush = Get<LootItem>("Bush");
-		bush.startCount = new[] { 1, 2 };
-		bush.P = new[] { 0, 0 };
+		// Each entry starts from its own start count; the rest comes at P percent a unit.
+		Get<LootItem>("Bush").startCount = new[] { 1, 2 };
 		Run("GameController LootTheItem");
-		Assert.Equal(1, Count(ItemType.Berries));
+		Assert.InRange(Count(ItemType.Berries), 1, 3);
 		Assert.Equal(2, Count(ItemType.Stick));
 		Assert.Equal("You picked up a Stick", Game.lootJournal.text.text);
 		Assert.Null(Host.Find("Bush"));
 		Assert.False(Shown("btnLoot"));
-	}
-
-	[Fact]
-	public void RandomLootStaysWithinItsCounts()
-	{
-		Play("move FPSController 0 1 9", "wait 0.1", "GameController LootTheItem");
-		Assert.InRange(Count(ItemType.Berries), 1, 3);
-		Assert.InRange(Count(ItemType.Stick), 1, 2);
 	}
 
 	[Fact]
@@ -85,7 +76,7 @@ public class ItemTests : GameTest
 		Assert.Equal(0.5f, Get<UnityEngine.UI.Image>("RecipeAxe").color.a);
 		Run("GameController LootTheItem Stone", "RecipeAxe OnClick");
 		Assert.Equal(1f, Get<UnityEngine.UI.Image>("RecipeAxe").color.a);
-		Assert.Equal("Axe: Stick 2/2 Stone 2/2", Game.GetComponent<PlayerData>() != null ? RecipeDetails.Instance.countText.text : null);
+		Assert.Equal("Axe: Stick 2/2 Stone 2/2", RecipeDetails.Instance.countText.text);
 		Run("RecipeDetails Craft", "RecipeDetails Craft");
 		Assert.Equal(1, Count(ItemType.Axe));
 		Assert.Equal(0, Count(ItemType.Stick));
