@@ -179,11 +179,7 @@ namespace UnityEngine
 				}
 				f.SetValue(this, Remap(v, map));
 			}
-			foreach (var p in new[] { "enabled" })
-			{
-				var prop = GetType().GetProperty(p);
-				if (prop != null && prop.CanWrite) prop.SetValue(this, prop.GetValue(src));
-			}
+			if (this is Behaviour b) b.enabled = ((Behaviour)src).enabled;
 		}
 		static object Remap(object v, Dictionary<object, object> map) { return v != null && map.TryGetValue(v, out var m) ? m : v; }
 	}
