@@ -82,7 +82,7 @@ public static class GameScene
 	{
 		ui = Obj("Canvas").transform;
 		Box(Obj("Ground", null, new Vector3(0, -0.5f, 0)), new Vector3(2000, 1, 2000), false);
-		var fire = Obj("GlobalFire");
+		Obj("GlobalFire");
 		Obj("Crystals", null, new Vector3(5, 0, 5), "Crystals");
 		var daynight = Obj("DayNightSurvival").AddComponent<DayNightSurvival>();
 		Obj("LANRIDORFlurry").AddComponent<LANRIDORFlurry>();
@@ -275,9 +275,10 @@ public static class GameScene
 		var rock = Obj("TravelRock1", null, new Vector3(40, 1, 40), "TravelRock");
 		Box(rock, new Vector3(3, 2, 3));
 		rock.AddComponent<TravelRock>();
-		Hidden("Rope", rock.transform);
-		var bottom = Obj("RopeBottom", null, new Vector3(50, 1, 40), "TravelRope").AddComponent<TravelRope>();
-		var top = Obj("RopeTop", null, new Vector3(50, 11, 50), "TravelRope").AddComponent<TravelRope>();
+		// The rope's ends hang from the rock's Rope, shown once a rope is tied.
+		var rope = Hidden("Rope", rock.transform).transform;
+		var bottom = Obj("RopeBottom", rope, new Vector3(10, 0, 0), "TravelRope").AddComponent<TravelRope>();
+		var top = Obj("RopeTop", rope, new Vector3(10, 10, 10), "TravelRope").AddComponent<TravelRope>();
 		Box(bottom.gameObject, new Vector3(2, 2, 2));
 		Box(top.gameObject, new Vector3(2, 2, 2));
 		top.upper = true;

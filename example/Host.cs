@@ -39,18 +39,19 @@ public static class Host
 			case "axis": CrossPlatformInputManager.SetAxis(w[1], F(w[2])); break;
 			case "key": Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); break;
 			case "move": if (Need(w[1])) Find(w[1]).transform.position = new Vector3(F(w[2]), F(w[3]), F(w[4])); break;
-			case "show": if (Need(w[1])) Show(Find(w[1])); break;
+			case "show": if (Need(w[1])) Show(w.Length > 2 ? Held(Find(w[1]), w[2]) : Find(w[1])); break;
 			default: Press(w[0], w[1], w.Length > 2 ? w[2] : null); break;
 		}
 		Engine.Frame();
 	}
 
-	// A button press: the named public method of a component of the object, as Unity's Button calls it.
+	// A button press: the named public method of a component of the object, or of the object itself,
+	// as Unity's Button calls it.
 	static void Press(string target, string method, string argument)
 	{
 		if (!Need(target)) return;
 		GameObject go = Find(target);
-		foreach (var c in go.GetComponents<Component>())
+		foreach (object c in go.GetComponents<Component>().Append<object>(go))
 			foreach (var m in c.GetType().GetMethods().Where(x => x.Name == method && x.GetParameters().Length == (argument == null ? 0 : 1)))
 			{
 				object[] args = argument == null ? null : new[] { Convert(argument, m.GetParameters()[0].ParameterType) };
@@ -80,6 +81,12 @@ public static class Host
 		if (Find(name) != null) return true;
 		Console.WriteLine("no active object " + name);
 		return false;
+	}
+
+	// The object that a component's field of that name holds.
+	static GameObject Held(GameObject go, string field)
+	{
+		return go.GetComponents<Component>().Select(c => c.GetType().GetField(field)?.GetValue(c)).OfType<Component>().First().gameObject;
 	}
 
 	static void Show(GameObject go)

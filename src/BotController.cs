@@ -27,6 +27,11 @@ public class BotController : MonoBehaviour {
 		Weapon weapon = weaponController.weapons[weaponController.currentWeaponId];
 		if (Vector3.Distance(transform.position, player.position) <= weapon.attackDistance) {
 			state = BotState.Attack;
+			// A bear greets the player it first meets; SayHello greets only once.
+			BearSounds sounds = GetComponent<BearSounds>();
+			if (sounds != null) {
+				sounds.SayHello();
+			}
 			transform.LookAt(player.position);
 			weaponController.Fire();
 		} else {

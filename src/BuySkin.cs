@@ -55,7 +55,7 @@ public bool sold;
 		txtCount.text = string.Empty;
 		txtCost.text = "Sold";
 		buttonImage.enabled = false;
-		if(PlayerPrefs.GetInt("current_" + category,0) == ident){background.color = Color.green;}
+		if(PlayerPrefs.GetInt("current_" + category,int.Parse(this.transform.parent.GetChild(0).name)) == ident){background.color = Color.green;}
 		coinImage.SetActive(false);
 	}
 }

@@ -56,14 +56,11 @@ public class CombatTests : GameTest
 		Assert.Equal(100, Data.healthCurrent);
 		Run("move FPSController 0 1 -27.5", "wait 1.1");
 		Assert.InRange(Data.healthCurrent, 80f, 95f);
-		var bear = Host.Find("BearBot");
-		bear.GetComponent<BearSounds>().SayHello();
-		var sound = bear.GetComponent<AudioSource>();
+		var sound = Get<AudioSource>("BearBot");
 		Assert.Equal("BearHello", sound.clip.name);
-		bear.GetComponent<BearSounds>().SayHello();
-		Run("wait 3.9");
+		Run("wait 2.8");
 		Assert.Equal("BearHello", sound.clip.name);
-		Run("wait 5.1");
+		Run("wait 5.3");
 		Assert.Equal("BearHeyYou", sound.clip.name);
 	}
 

@@ -38,6 +38,7 @@ public class FormTests : GameTest
 	public void SkinsAreBoughtOnceAndStayOwned()
 	{
 		Play();
+		Assert.Equal(Color.green, Get<BuySkin>("3").background.color);
 		Game.scores = 1000;
 		Run("4 BuyR");
 		Assert.Equal(700, Game.scores);

@@ -29,6 +29,6 @@ public abstract class GameTest
 		Run(lines);
 	}
 	protected static T Get<T>(string name) { return Host.Find(name).GetComponent<T>(); }
-	protected static bool Shown(string name) { return Host.Find(name) != null; }
+	protected static bool Shown(string name) { var go = Host.Find(name); return go != null && go.activeInHierarchy; }
 	protected static int Count(ItemType type) { return RecipesWindow.Have(type); }
 }

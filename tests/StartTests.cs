@@ -25,8 +25,9 @@ public class StartTests : GameTest
 		Run("GameController OpenTutor");
 		Assert.True(Game.tutor.activeSelf);
 		Assert.Equal(0, Time.timeScale);
-		Run("GameController OpenTutor");
+		Run("GameController OpenTutor", "tutor SetActive false");
 		Assert.Equal(1, Time.timeScale);
+		Assert.False(Shown("tutor"));
 		Host.Start();
 		Assert.False(Game.intro.activeSelf);
 		Run("GameController OpenTutor");

@@ -27,6 +27,9 @@ public class WorldTests : GameTest
 	public void ClimbUpAndDownTheRope()
 	{
 		Play("move FPSController 50 1 40", "wait 0.1");
+		Assert.False(Shown("btnRopeUp"));
+		Run("GameController LootTheItem Rope", "move FPSController 40 1 40", "wait 0.1", "GameController TieTheRope",
+			"move FPSController 50 1 40", "wait 0.1");
 		Assert.True(Shown("btnRopeUp"));
 		Run("GameController Travel false", "wait 0.1");
 		Assert.Equal(new Vector3(50, 11, 50).ToString(), Player.position.ToString());
@@ -99,11 +102,13 @@ public class WorldTests : GameTest
 	{
 		var log = new StringWriter();
 		Console.SetOut(log);
-		Play("wait 0.1", "move FPSController 30 1 0", "wait 0.1", "move FPSController 0 1 0", "wait 0.6");
+		Play("move Mannequin 1 2 3", "wait 0.1", "move FPSController 30 1 0", "wait 0.1", "move FPSController 0 1 0", "wait 0.6",
+			"move Mannequin 5 5 5", "wait 0.1");
 		Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
-		Assert.InRange(Get<UnityEngine.UI.Image>("GlowingArrow").color.a, 0f, 1f);
+		Assert.InRange(Get<UnityEngine.UI.Image>("GlowingArrow").color.a, 0.02f, 0.98f);
 		Assert.Contains(Get<MeshRenderer>("RandomRock").material.name, new[] { "Moss", "Granite" });
-		Assert.Contains("MannequinPose: (0.0, 0.0, 0.0) / (0.0, 0.0, 0.0)", log.ToString());
+		Assert.Equal(new Vector3(1, 2, 3), Host.Find("Mannequin").transform.position);
+		Assert.Contains("MannequinPose: (1.0, 2.0, 3.0) / (0.0, 0.0, 0.0)", log.ToString());
 		Assert.Contains("in FPSController", log.ToString());
 		Assert.Contains("out FPSController", log.ToString());
 	}

@@ -108,7 +108,7 @@ namespace UnityEngine
 		float vol = 1f;
 		public float volume { get { return vol; } set { vol = Mathf.Clamp(value, 0f, 1f); } }
 		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = clip != null; }
+		public void Play() { isPlaying = clip != null; if (isPlaying) Console.WriteLine(name + " plays " + clip.name); }
 		public void Play(ulong delay) { Play(); }
 		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip oneShot) { }
@@ -116,10 +116,8 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-		readonly HashSet<string> triggers = new HashSet<string>();
-		public void SetTrigger(string trigger) { triggers.Add(trigger); }
-		public void SetFloat(string param, float value) { floats[param] = value; }
+		public void SetTrigger(string trigger) { }
+		public void SetFloat(string param, float value) { }
 	}
 
 	public class Camera : Behaviour { }

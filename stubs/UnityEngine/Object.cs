@@ -64,7 +64,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] types)
 		{
 			this.name = name;
@@ -197,7 +196,6 @@ namespace UnityEngine
 				if (value && awoken && gameObject.activeInHierarchy) Engine.Send(this, "OnEnable");
 			}
 		}
-		public bool isActiveAndEnabled { get { return isEnabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour

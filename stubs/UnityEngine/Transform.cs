@@ -1,10 +1,9 @@
 // Stand-in for UnityEngine's Transform and RectTransform: a hierarchy of local position, rotation and scale.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal List<Transform> children = new List<Transform>();
 		Transform parentTransform;
@@ -40,14 +39,12 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-		public int childCount { get { return children.Count; } }
 
 		public Transform Find(string n) { return children.Find(c => c.name == n); }
 		public Transform FindChild(string n) { return Find(n); }
 		public Transform GetChild(int index) { return children[index]; }
 		public void LookAt(Vector3 target) { rotation = Quaternion.LookRotation(target - position); }
 		public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
-		public IEnumerator GetEnumerator() { return children.GetEnumerator(); }
 	}
 
 	public class RectTransform : Transform { }
