@@ -93,7 +93,7 @@ public static class Host
 	{
 		foreach (var c in go.GetComponents<Component>())
 			Console.WriteLine(c.GetType().Name + ": " + string.Join(", ", c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)
-				.Where(f => f.FieldType.IsPrimitive || f.FieldType.IsEnum || f.FieldType.IsValueType || f.FieldType == typeof(string))
+				.Where(f => f.FieldType.IsValueType || f.FieldType == typeof(string))
 				.Select(f => f.Name + "=" + f.GetValue(c))));
 	}
 }

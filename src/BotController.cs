@@ -11,9 +11,11 @@ public class BotController : MonoBehaviour {
 	public BotAggressiveness aggressiveness;
 	public WeaponController weaponController;
 	private AudioSource audioSource;
+	private BearSounds bearSounds;
 
 	private void Start () {
 		audioSource = GetComponent<AudioSource>();
+		bearSounds = GetComponent<BearSounds>();
 		if (weaponController != null) {
 			weaponController.ChangeWeaponTo(0);
 		}
@@ -28,9 +30,8 @@ public class BotController : MonoBehaviour {
 		if (Vector3.Distance(transform.position, player.position) <= weapon.attackDistance) {
 			state = BotState.Attack;
 			// A bear greets the player it first meets; SayHello greets only once.
-			BearSounds sounds = GetComponent<BearSounds>();
-			if (sounds != null) {
-				sounds.SayHello();
+			if (bearSounds != null) {
+				bearSounds.SayHello();
 			}
 			transform.LookAt(player.position);
 			weaponController.Fire();
