@@ -73,8 +73,8 @@ public static class GameScene
 		var loot = Obj(name, null, pos, "Loot").AddComponent<LootItem>();
 		Box(loot.gameObject, new Vector3(2, 2, 2));
 		for (int i = 0; i < types.Length; i++) loot.whatToLoot.Add(new CraftingIngredient { type = types[i], count = counts[i] });
-		loot.startCount = counts.Select(c => 1).ToArray();
-		loot.P = counts.Select(c => 50).ToArray();
+		loot.startCount = counts.Select(c => 1).ToList();
+		loot.P = counts.Select(c => 50).ToList();
 		return loot;
 	}
 

@@ -573,7 +573,9 @@ public class GameController : MonoBehaviour {
         if (haveINV && canCook)
         {
             LootTheItem(ItemType.FriedMeat);
-            ConsumeItem(ItemType.Meat);
+            // The meat is used only if the fried meat found room.
+            if (canloot)
+                ConsumeItem(ItemType.Meat);
             weaponController.CloseInventory();
             soundFry.Play();
         }
@@ -735,6 +737,8 @@ public class GameController : MonoBehaviour {
         {
             if (lootsInRange.Contains(other))
                 lootsInRange.Remove(other);
+            // The button stays while another loot is still in range.
+            btnLoot.SetActive(lootsInRange.Count > 0);
         }
     }
     /// <summary>
@@ -823,6 +827,8 @@ public class GameController : MonoBehaviour {
                             // Fish are caught with a 20% chance for each press.
                             if (Random.Range(0, 100) < 20)
                                 LootTheItem(loot);
+                            else
+                                return;// a miss leaves the fish for the next press
                         }
                         else
                             if (loot.IsWater)
@@ -831,15 +837,13 @@ public class GameController : MonoBehaviour {
                             }
                             else
                             {
-                                // j walks the remaining entries, which shrink when one is looted,
-                                // while j2 tracks the original index into startCount and P. The
-                                // two go out of step once any entry is looted, so both counts are
-                                // read at j2.
+                                // j walks the remaining entries, which shrink when one is looted;
+                                // its startCount and P go with it, so a later press still reads
+                                // each entry's own counts at j.
                                 var j = 0;
-                                var j2 = 0;
                                 while (j < loot.whatToLoot.Count)
                                 {
-                                    var summ = loot.startCount[j2];
+                                    var summ = loot.startCount[j];
                                     // With no free slot, only types already held can be looted;
                                     // anything else stays on the object and marks the loot as not
                                     // fully taken.
@@ -854,9 +858,9 @@ public class GameController : MonoBehaviour {
                                         // up to count is added with probability P percent; for
                                         // example startCount 1, count 3 and P 50 gives 1 to 3
                                         // items.
-                                        for (int i = (loot.startCount[j2] + 1); i <= loot.whatToLoot[j].count; i++)
+                                        for (int i = (loot.startCount[j] + 1); i <= loot.whatToLoot[j].count; i++)
                                         {
-                                            if (Random.Range(0, 100) < loot.P[j2])
+                                            if (Random.Range(0, 100) < loot.P[j])
                                             {
                                                 summ += 1;
                                             }
@@ -864,12 +868,14 @@ public class GameController : MonoBehaviour {
                                         LootTheItem(loot.whatToLoot[j].type, summ);
 
                                         loot.whatToLoot.RemoveAt(j);
+                                        loot.startCount.RemoveAt(j);
+                                        loot.P.RemoveAt(j);
                                     }
-                                    j2++;
                                 }
                             }
 
-                        SetPause(false);
+                        if (playerData.gameState == GameState.Pause)
+                            SetPause(false);
                         // The object is destroyed only when everything was taken; water sources
                         // are never destroyed.
                         if (anim && !loot.IsWater)

@@ -13,8 +13,8 @@ public class LootItem : MonoBehaviour {
 	public bool doDestroyObject = true;
 	public bool IsWater;
 	public List<CraftingIngredient> whatToLoot;
-	public int[] startCount;
-	public int[] P;
+	public List<int> startCount;
+	public List<int> P;
 	public bool isFinite = true;
 	public int MaxSize;
 	public int CurrenSize;

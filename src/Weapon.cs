@@ -107,11 +107,10 @@ public class Weapon : MonoBehaviour {
 			{
 				playerController = wp.GetComponent<PlayerController>();
 			}
-			// The result of this load is not assigned, so arrowPrefab stays null when it was not
-			// set in the inspector.
+			// A bow with no arrow prefab set in the inspector loads it from Resources.
 			if(weaponType == WeaponType.Bow && arrowPrefab == null)
 			{
-				Resources.Load("Prefabs/ArrowPrefab.prefab");
+				arrowPrefab = Resources.Load("Prefabs/ArrowPrefab");
 			}
 			
 			// This needs playerController, which is only found when a WeaponController parent

@@ -51,6 +51,7 @@ public class WeaponsStrenght : MonoBehaviour
                     {
                         flag = true;
                         t = 1;
+                        itcurrent = GameController.Instance.weaponController.currentWeaponType;
                     }
                 }
 
@@ -78,10 +79,11 @@ public class WeaponsStrenght : MonoBehaviour
 
     void BreakWeapon(ItemType it)
     {
-        // Durability is reset before the item is used up, so the slot is full again if the same
-        // weapon type is equipped later.
-        GameController.Instance.weaponController.weapons[GameController.Instance.weaponController.currentWeaponId].Durability = GameController.Instance.weaponController.weapons[GameController.Instance.weaponController.currentWeaponId].DurabilityMax;
-        GameController.Instance.Equip(ItemType.Fists);
+        // The weapon that broke is reset before the item is used up, so the slot is full again if
+        // the same weapon type is equipped later; fists replace it only if it is still in hand.
+        GameController.Instance.weaponController.weapons[GameController.Instance.weaponController.GetNumber(it)].Durability = GameController.Instance.weaponController.weapons[GameController.Instance.weaponController.GetNumber(it)].DurabilityMax;
+        if (GameController.Instance.weaponController.currentWeaponType == it)
+            GameController.Instance.Equip(ItemType.Fists);
         GameController.Instance.ConsumeItem(it);
         flag = false;
     }
@@ -94,7 +96,7 @@ public class WeaponsStrenght : MonoBehaviour
             t -= Time.deltaTime;
             if (t < 0)
             {
-                BreakWeapon(GameController.Instance.weaponController.currentWeaponType);
+                BreakWeapon(itcurrent);
             }
         }
     }

@@ -34,6 +34,16 @@ public class CombatTests : GameTest
 		Assert.Equal(ItemType.Fists, Game.weaponController.currentWeaponType);
 		Assert.Equal(0, Count(ItemType.Knife));
 		Assert.Equal(20, Weapon(ItemType.Knife).Durability);
+		// A switch within the second left breaks the knife, not the weapon now in hand.
+		Run("GameController LootTheItem Knife", "GameController LootTheItem Axe", "GameController Equip Knife");
+		Weapon(ItemType.Knife).Durability = 1;
+		Weapon(ItemType.Axe).Durability = 5;
+		Run("key A", "wait 0.1", "GameController Equip Axe", "wait 1.1");
+		Assert.Equal(ItemType.Axe, Game.weaponController.currentWeaponType);
+		Assert.Equal(0, Count(ItemType.Knife));
+		Assert.Equal(1, Count(ItemType.Axe));
+		Assert.Equal(20, Weapon(ItemType.Knife).Durability);
+		Assert.Equal(5, Weapon(ItemType.Axe).Durability);
 	}
 
 	[Fact]

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -9,7 +10,7 @@ public class ItemTests : GameTest
 		Play("move FPSController 0 1 9", "wait 0.1");
 		Assert.True(Shown("btnLoot"));
 		// Each entry starts from its own start count; the rest comes at P percent a unit.
-		Get<LootItem>("Bush").startCount = new[] { 1, 2 };
+		Get<LootItem>("Bush").startCount = new List<int> { 1, 2 };
 		Run("GameController LootTheItem");
 		Assert.InRange(Count(ItemType.Berries), 1, 3);
 		Assert.Equal(2, Count(ItemType.Stick));
@@ -21,11 +22,20 @@ public class ItemTests : GameTest
 	[Fact]
 	public void FullBackpackKeepsTheLoot()
 	{
-		Play("move FPSController 0 1 9", "wait 0.1");
+		// Only a held type is taken; the entry left keeps its own counts for the next press.
+		Play("GameController LootTheItem Berries", "move FPSController 0 1 9", "wait 0.1");
+		var bush = Get<LootItem>("Bush");
+		bush.startCount = new List<int> { 3, 2 };
+		bush.P = new List<int> { 0, 0 };
 		Data.InventoryMaxSize = Data.InventorySize;
 		Run("GameController LootTheItem");
 		Assert.True(Game.inventoryIsFullInfo.activeSelf);
 		Assert.NotNull(Host.Find("Bush"));
+		Assert.Equal(4, Count(ItemType.Berries));
+		Data.InventoryMaxSize++;
+		Run("move FPSController 0 1 0", "wait 0.1", "move FPSController 0 1 9", "wait 0.1", "GameController LootTheItem");
+		Assert.Equal(2, Count(ItemType.Stick));
+		Assert.Null(Host.Find("Bush"));
 	}
 
 	[Fact]
@@ -34,16 +44,12 @@ public class ItemTests : GameTest
 		Play("move FPSController 30 1 -10", "wait 0.1", "GameController LootTheItem", "GameController LootTheItem");
 		Assert.Equal(2, Count(ItemType.Bottle));
 		Assert.NotNull(Host.Find("Spring"));
-		// A fish spot gives a fish one press in five, and is used up by the press.
-		var spot = Host.Find("FishSpot");
-		spot.SetActive(false);
-		Run("move FPSController 30 1 10");
-		for (int i = 0; i < 60; i++)
-		{
-			Object.Instantiate(spot).SetActive(true);
-			Run("wait 0.04", "GameController LootTheItem", "wait 0.04");
-		}
-		Assert.InRange(Count(ItemType.Fish), 3, 25);
+		// A fish spot gives a fish one press in five; a miss leaves it for the next press.
+		Run("move FPSController 30 1 10", "wait 0.1");
+		int presses = 0;
+		while (Host.Find("FishSpot") != null && presses++ < 100)
+			Run("GameController LootTheItem");
+		Assert.Equal(1, Count(ItemType.Fish));
 		Run("move FPSController -10 1 0", "wait 0.1", "GameController LootTheItem");
 		Assert.Equal(720, Game.scores);
 	}
