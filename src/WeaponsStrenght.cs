@@ -81,7 +81,8 @@ public class WeaponsStrenght : MonoBehaviour
     {
         // The weapon that broke is reset before the item is used up, so the slot is full again if
         // the same weapon type is equipped later; fists replace it only if it is still in hand.
-        GameController.Instance.weaponController.weapons[GameController.Instance.weaponController.GetNumber(it)].Durability = GameController.Instance.weaponController.weapons[GameController.Instance.weaponController.GetNumber(it)].DurabilityMax;
+        Weapon broken = GameController.Instance.weaponController.weapons[GameController.Instance.weaponController.GetNumber(it)];
+        broken.Durability = broken.DurabilityMax;
         if (GameController.Instance.weaponController.currentWeaponType == it)
             GameController.Instance.Equip(ItemType.Fists);
         GameController.Instance.ConsumeItem(it);
