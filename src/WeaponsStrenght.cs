@@ -10,9 +10,9 @@ public class WeaponsStrenght : MonoBehaviour
 	public float strenghtMax = 10;
 	public WeaponController WC;
 	public ScreenItem screenItem;
-    private bool flag = false;
-    private float t = 0;
-    private ItemType itcurrent;
+    private bool breakPending = false;
+    private float breakTimer = 0;
+    private ItemType brokenWeapon;
 
 	private static WeaponsStrenght _instance;
 
@@ -21,7 +21,6 @@ public class WeaponsStrenght : MonoBehaviour
 		get
 		{
 			if (_instance == null)
-				if (_instance == null)
 			{
 				_instance = FindObjectOfType<WeaponsStrenght>();
 			}
@@ -40,7 +39,7 @@ public class WeaponsStrenght : MonoBehaviour
 	public void Breaking(int damage)
 	{
         // While a break is pending, further hits do not wear the weapon, so it breaks only once.
-        if (!flag)
+        if (!breakPending)
         {
             if (GameController.Instance.weaponController.currentWeaponType != ItemType.Fists)
             {
@@ -49,9 +48,9 @@ public class WeaponsStrenght : MonoBehaviour
                     GameController.Instance.weaponController.weapons[GameController.Instance.weaponController.currentWeaponId].Durability -= damage;
                     if (GameController.Instance.weaponController.weapons[GameController.Instance.weaponController.currentWeaponId].Durability <= 0)
                     {
-                        flag = true;
-                        t = 1;
-                        itcurrent = GameController.Instance.weaponController.currentWeaponType;
+                        breakPending = true;
+                        breakTimer = 1;
+                        brokenWeapon = GameController.Instance.weaponController.currentWeaponType;
                     }
                 }
 
@@ -86,18 +85,18 @@ public class WeaponsStrenght : MonoBehaviour
         if (GameController.Instance.weaponController.currentWeaponType == it)
             GameController.Instance.Equip(ItemType.Fists);
         GameController.Instance.ConsumeItem(it);
-        flag = false;
+        breakPending = false;
     }
 
     public void Update()
     {
         UpdateScreenImage();
-        if (flag)
+        if (breakPending)
         {
-            t -= Time.deltaTime;
-            if (t < 0)
+            breakTimer -= Time.deltaTime;
+            if (breakTimer < 0)
             {
-                BreakWeapon(itcurrent);
+                BreakWeapon(brokenWeapon);
             }
         }
     }
