@@ -337,10 +337,10 @@ public class GameController : MonoBehaviour {
             playerLVL++;
             // Level thresholds follow floor(L * sqrt(L)) * 15, truncated before multiplying; for
             // level 4 that is 8 * 15 = 120 XP, and level 3 gives floor(5.196) * 15 = 75.
-            playerXPtogetLVL = (int)((float)playerLVL * Mathf.Sqrt((float)playerLVL)) * 15;
+            playerXPtogetLVL = (int)(playerLVL * Mathf.Sqrt(playerLVL)) * 15;
             // The previous threshold uses the same formula at level minus one; at level 1 that is
             // 0 * 0 * 15 = 0.
-            playerXPtogetLVLprev = (int)((float)(playerLVL-1) * Mathf.Sqrt((float)(playerLVL-1))) * 15;
+            playerXPtogetLVLprev = (int)((playerLVL-1) * Mathf.Sqrt(playerLVL-1)) * 15;
             GameObject.Find("LANRIDORFlurry").GetComponent<LANRIDORFlurry>().pSetEventNameKeyVal("GetXP", "GetXP", "level" + playerLVL.ToString());
             // Closes the timed analytics events for levels 1 to 19 before opening the one for the
             // new level, so at most one level timer stays open; levels from 20 up are never closed
@@ -394,8 +394,8 @@ public class GameController : MonoBehaviour {
         Analytics.Flurry.Instance.BeginLogEvent("Timed-Event Level " + playerLVL);
         // Thresholds are not saved; they are rebuilt from the loaded level with the same formula
         // PlayerXPAdd uses.
-        playerXPtogetLVL = (int)((float)playerLVL * Mathf.Sqrt((float)playerLVL)) * 15;
-        playerXPtogetLVLprev = (int)((float)(playerLVL-1) * Mathf.Sqrt((float)(playerLVL-1))) * 15;
+        playerXPtogetLVL = (int)(playerLVL * Mathf.Sqrt(playerLVL)) * 15;
+        playerXPtogetLVLprev = (int)((playerLVL-1) * Mathf.Sqrt(playerLVL-1)) * 15;
 
         scores = PlayerPrefs.GetInt("scores", 520);
         
@@ -428,9 +428,9 @@ public class GameController : MonoBehaviour {
 				
         // Skin indices index straight into skinMaterials; a saved index beyond the array throws.
         // Defaults 0, 3 and 6 are the first skin of each animal form.
-        forms[1].skin.material = skinMaterials[PlayerPrefs.GetInt("current_skin_bear", 0)];
-        forms[2].skin.material = skinMaterials[PlayerPrefs.GetInt("current_skin_rabbit", 3)];
-        forms[3].skin.material = skinMaterials[PlayerPrefs.GetInt("current_skin_owl", 6)];
+        forms[(int)PolymorphType.Bear].skin.material = skinMaterials[PlayerPrefs.GetInt("current_skin_bear", 0)];
+        forms[(int)PolymorphType.Rabbit].skin.material = skinMaterials[PlayerPrefs.GetInt("current_skin_rabbit", 3)];
+        forms[(int)PolymorphType.Owl].skin.material = skinMaterials[PlayerPrefs.GetInt("current_skin_owl", 6)];
         
         // The saved form is passed as an int; it is applied through the balance bar rather than
         // set directly.
@@ -800,7 +800,7 @@ public class GameController : MonoBehaviour {
         }
     }
     public void LootTheItem() {
-        bool anim = true;
+        bool allLooted = true;
         if (lootsInRange.Count > 0) {
             if (balanceBar.currentType == PolymorphType.Human)
             {
@@ -849,7 +849,7 @@ public class GameController : MonoBehaviour {
                                     // fully taken.
                                     if (playerData.InventorySize == playerData.InventoryMaxSize && !InventoryBackpack.Instance.itemsDictionary.ContainsKey(loot.whatToLoot[j].type))
                                     {
-                                        anim = false;//CANT BE LOOTED
+                                        allLooted = false;//CANT BE LOOTED
                                         j++;
                                     }
                                     else
@@ -878,12 +878,12 @@ public class GameController : MonoBehaviour {
                             SetPause(false);
                         // The object is destroyed only when everything was taken; water sources
                         // are never destroyed.
-                        if (anim && !loot.IsWater)
+                        if (allLooted && !loot.IsWater)
                         {
                             Destroy(loot.gameObject);
                             btnLoot.SetActive(false);
                         }
-                        if (!anim)
+                        if (!allLooted)
                             StartCoroutine(InventoryIsFull());
                     }
                     else
@@ -1269,7 +1269,7 @@ public class GameController : MonoBehaviour {
         PlayerPrefs.SetInt("tutor_", 1);
         // The scene reload is deferred by about 0.7 s of unscaled time in Update, so it still
         // works while the game is paused.
-        cccrtb = true;
+        reloadPending = true;
     }
     private void ClearItem(ItemType it) {
         PlayerPrefs.DeleteKey("item" + ((int)it).ToString());
@@ -1384,20 +1384,20 @@ public class GameController : MonoBehaviour {
 
         DayNightIndicatorControl();
     }
-    bool cccrtb = false;
-    float cccrt = 0;
+    bool reloadPending = false;
+    float reloadTimer = 0;
     // Update is called once per frame
     void Update()
     {
-        if(cccrtb)
+        if(reloadPending)
         {
             // Unscaled time is used because timeScale may be 0 here.
-            cccrt += Time.unscaledDeltaTime;
-            if (cccrt > 0.7f)
+            reloadTimer += Time.unscaledDeltaTime;
+            if (reloadTimer > 0.7f)
             {
                 Application.LoadLevel("game");
                 Time.timeScale = 1;
-                cccrtb = false;
+                reloadPending = false;
             }
         }
         if (Input.GetKeyDown(KeyCode.A)) weaponController.SetFire(true);
