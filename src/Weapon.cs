@@ -80,12 +80,12 @@ public class Weapon : MonoBehaviour {
 	public Transform MiniGun_gun;
 	public float MiniGun_speed;
 
-	private float _minigunA;
+	private float _minigunSpin;
 
 	public bool fireBall;
 	public GameObject fireP;
-	private float _ft_s;
-	private float _ft_max = 0.1f;
+	private float _fireBallTimer;
+	private float _fireBallTime = 0.1f;
 
 	public Animator animator;
 	public AnimationType animationType;
@@ -163,7 +163,7 @@ public class Weapon : MonoBehaviour {
 		{
 			canFire = false;
 			if(fireBall){
-				_ft_s = _ft_max;
+				_fireBallTimer = _fireBallTime;
 				fireP.transform.Rotate(0, 0, Random.Range(0, 180));
 				fireP.SetActive(true);
 			}
@@ -421,17 +421,17 @@ public class Weapon : MonoBehaviour {
 			{
 				// Spin decays by 1.5% per frame and is capped at MiniGun_speed. Each shot adds
 				// 1.75 to it.
-				_minigunA *= 0.985f;
-				if(_minigunA>MiniGun_speed){_minigunA = MiniGun_speed;}
-				MiniGun_gun.Rotate(0, _minigunA, 0);
+				_minigunSpin *= 0.985f;
+				if(_minigunSpin>MiniGun_speed){_minigunSpin = MiniGun_speed;}
+				MiniGun_gun.Rotate(0, _minigunSpin, 0);
 			}
 
 
 			if(fireBall)
 			{
-				if(_ft_s>0){_ft_s-= Time.deltaTime;
+				if(_fireBallTimer>0){_fireBallTimer-= Time.deltaTime;
 
-					if(_ft_s<=0){
+					if(_fireBallTimer<=0){
 						fireP.SetActive(false);
 					}
 
@@ -576,7 +576,7 @@ public class Weapon : MonoBehaviour {
 		{
 			if(isMiniGun)
 			{
-				_minigunA += 1.75f;
+				_minigunSpin += 1.75f;
 			}
 
 			// The spread moves the ray's origin only, not its direction, by up to OFFSET on each
