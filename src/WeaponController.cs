@@ -96,9 +96,9 @@ public class WeaponController : MonoBehaviour
 		}
 	}
 
-	public void ArtTo(Vector3 _v)
+	public void AimArmAt(Vector3 target)
 	{
-		arm.LookAt(_v);
+		arm.LookAt(target);
 		float x = arm.rotation.eulerAngles.x;
 		float y = arm.rotation.eulerAngles.y;
 		// This drops roll so the arm keeps only pitch and yaw toward the target.
@@ -122,7 +122,7 @@ public class WeaponController : MonoBehaviour
 		if(i<weapons.Count())
 		{
 			ItemStats it = ItemsSetup.Instance.itemsDictionary[type];
-            if (weapons[i].weaponType.ToString() == ("Gun") || weapons[i].weaponType.ToString() == ("Bow"))
+            if (weapons[i].weaponType == WeaponType.Gun || weapons[i].weaponType == WeaponType.Bow)
             {
 			SetBullet(it.bullettype, i);
 			GameController.Instance.playerData.WeaponStats.enabled = true;
@@ -141,7 +141,7 @@ public class WeaponController : MonoBehaviour
 	}
 	public void UpdateBullet(){
 		for(int i=0;i<weapons.Count();i++){
-			if (weapons[i].weaponType.ToString() == ("Gun") || weapons[i].weaponType.ToString() == ("Bow")) {
+			if (weapons[i].weaponType == WeaponType.Gun || weapons[i].weaponType == WeaponType.Bow) {
 				ItemStats it = ItemsSetup.Instance.itemsDictionary[weapons[i].itemType];
 				SetBullet (it.bullettype, i);
 			}
