@@ -187,7 +187,7 @@ public static class GameScene
 		strength.screenItem = UI<ScreenItem>("ScreenItem");
 		Fill(strength.screenItem);
 
-		// The game controller with what its jobs read.
+		// The game controller with the objects it reads.
 		var gcObject = Obj("GameController");
 		var gc = gcObject.AddComponent<GameController>();
 		gc.playerController = player;

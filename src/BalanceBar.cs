@@ -64,7 +64,7 @@ public class BalanceBar : MonoBehaviour {
 		}
 		mainTransformButton.sprite = skinSprites[n];
 		GameController.Instance.AddEnergy(-10);
-		PolymorphType type = (PolymorphType)(n);
+		PolymorphType type = (PolymorphType)n;
 		TransformTo(type);
 		imageSlider.gameObject.SetActive(true);
 	}

@@ -3,11 +3,11 @@ using UnityEngine;
 public class FollowIzometr : MonoBehaviour {
 	public Transform transformtomove;
 	public Vector3 follow;
-	private Transform otkl;
+	private Transform ownTransform;
 	public float height, distX, distY;
 	
 	private void Start () {
-		otkl = transform;
+		ownTransform = transform;
 	}
 	
 	private void Update () {
